@@ -1,0 +1,72 @@
+using System;
+using System.Collections.Generic;
+
+namespace Meldator.Core
+{
+    /// <summary>
+    /// A player is muted while any source mutes them. The local player's mute button toggles their
+    /// mute and raises onMuteStateChangedFromButtonPress.
+    /// </summary>
+    public class MuteManager : IMuteManager
+    {
+        public const string MuteButtonSourceKey = "MuteButton";
+
+        private readonly int localPlayerActorNumber;
+        private readonly Dictionary<int, HashSet<string>> mutingSources = new Dictionary<int, HashSet<string>>();
+
+        public event Action<bool> onMuteStateChangedFromButtonPress;
+
+        public MuteManager(int localPlayerActorNumber)
+        {
+            this.localPlayerActorNumber = localPlayerActorNumber;
+        }
+
+        /// <summary>
+        /// Broadcasting would tell the other players over the network, which this client leaves out.
+        /// </summary>
+        public void SetPlayerMuted(int actorNumber, bool muted, string sourceKey, bool broadcast)
+        {
+            if (!mutingSources.TryGetValue(actorNumber, out var sources))
+            {
+                sources = new HashSet<string>();
+                mutingSources[actorNumber] = sources;
+            }
+            if (muted)
+            {
+                sources.Add(sourceKey);
+            }
+            else
+            {
+                sources.Remove(sourceKey);
+            }
+        }
+
+        /// <summary>
+        /// With push-to-talk on, the local player is muted under sourceKey, which takes over from
+        /// a mute by the button; with it off, the mute under sourceKey is lifted.
+        /// </summary>
+        public void SetMuteStateFromPushToTalkSetting(bool pushToTalkEnabled, string sourceKey)
+        {
+            if (pushToTalkEnabled)
+            {
+                SetPlayerMuted(localPlayerActorNumber, false, MuteButtonSourceKey, broadcast: false);
+            }
+            SetPlayerMuted(localPlayerActorNumber, pushToTalkEnabled, sourceKey, broadcast: false);
+        }
+
+        public bool IsPlayerMuted(int actorNumber)
+        {
+            return mutingSources.TryGetValue(actorNumber, out var sources) && sources.Count > 0;
+        }
+
+        /// <summary>
+        /// Unmuting lifts only the button's own mute; another source's mute stays in force.
+        /// </summary>
+        public void PressMuteButton()
+        {
+            var isMuted = !IsPlayerMuted(localPlayerActorNumber);
+            SetPlayerMuted(localPlayerActorNumber, isMuted, MuteButtonSourceKey, broadcast: false);
+            onMuteStateChangedFromButtonPress?.Invoke(isMuted);
+        }
+    }
+}
