@@ -10,5 +10,6 @@ namespace Meldator.SocialProtection
         public const string PushToTalkDeviceSettingsKey = "Meldator.PushToTalkDevice";
         public const string PushToTalkAltDeviceSettingsKey = "Meldator.PushToTalkAltDevice";
         public const string PushToTalkButtonSettingsKey = "Meldator.PushToTalkButton";
+        public const string PushToTalkEnabledSettingsKey = "Meldator.PushToTalkEnabled";
     }
 }
