@@ -102,17 +102,17 @@ namespace Meldator.SocialProtection.Tests
             Assert.Equal((1, 1), (enters, exits));
         }
 
-        public Transform GetTransform()
+        Transform IPersonalBoundaryAware.GetTransform()
         {
             return item;
         }
 
-        public void EnterPersonalBoundary()
+        void IPersonalBoundaryAware.EnterPersonalBoundary()
         {
             enters++;
         }
 
-        public void ExitPersonalBoundary()
+        void IPersonalBoundaryAware.ExitPersonalBoundary()
         {
             exits++;
         }

@@ -9,7 +9,7 @@ namespace Meldator.SocialProtection.Tests
     {
         private readonly List<bool> heard = new List<bool>();
 
-        public void OnPushActiveStateChanged(bool isPushActive)
+        void IPushToTalkEventListener.OnPushActiveStateChanged(bool isPushActive)
         {
             heard.Add(isPushActive);
         }
