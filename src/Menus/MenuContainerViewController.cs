@@ -23,7 +23,7 @@ namespace Meldator.Menus
 
         public object GetView(string sectionId, string subsectionId)
         {
-            return views.TryGetValue((sectionId, subsectionId), out var view) ? view : null;
+            return views[(sectionId, subsectionId)];
         }
     }
 }
