@@ -1,5 +1,3 @@
-using System.Collections.Generic;
-
 namespace Meldator.Core
 {
     /// <summary>
@@ -8,29 +6,21 @@ namespace Meldator.Core
     /// </summary>
     public class LocalHideHandler<T>
     {
-        private readonly Dictionary<T, HashSet<string>> hidingSources = new Dictionary<T, HashSet<string>>();
+        private readonly SourceSet<T> hidden = new SourceSet<T>();
 
         public void HideLocally(T item, string sourceId)
         {
-            if (!hidingSources.TryGetValue(item, out var sources))
-            {
-                sources = new HashSet<string>();
-                hidingSources[item] = sources;
-            }
-            sources.Add(sourceId);
+            hidden.Set(item, sourceId, true);
         }
 
         public void ShowLocally(T item, string sourceId)
         {
-            if (hidingSources.TryGetValue(item, out var sources) && sources.Remove(sourceId) && sources.Count == 0)
-            {
-                hidingSources.Remove(item);
-            }
+            hidden.Set(item, sourceId, false);
         }
 
         public bool IsHiddenLocally(T item)
         {
-            return hidingSources.ContainsKey(item);
+            return hidden.IsSet(item);
         }
     }
 }

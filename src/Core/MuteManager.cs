@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 
 namespace Meldator.Core
 {
@@ -12,7 +11,7 @@ namespace Meldator.Core
         public const string MuteButtonSourceKey = "MuteButton";
 
         private readonly int localPlayerActorNumber;
-        private readonly Dictionary<int, HashSet<string>> mutingSources = new Dictionary<int, HashSet<string>>();
+        private readonly SourceSet<int> mutingSources = new SourceSet<int>();
 
         public event Action<bool> onMuteStateChangedFromButtonPress;
 
@@ -26,19 +25,7 @@ namespace Meldator.Core
         /// </summary>
         public void SetPlayerMuted(int actorNumber, bool muted, string sourceKey, bool broadcast)
         {
-            if (!mutingSources.TryGetValue(actorNumber, out var sources))
-            {
-                sources = new HashSet<string>();
-                mutingSources[actorNumber] = sources;
-            }
-            if (muted)
-            {
-                sources.Add(sourceKey);
-            }
-            else
-            {
-                sources.Remove(sourceKey);
-            }
+            mutingSources.Set(actorNumber, sourceKey, muted);
         }
 
         /// <summary>
@@ -56,7 +43,7 @@ namespace Meldator.Core
 
         public bool IsPlayerMuted(int actorNumber)
         {
-            return mutingSources.TryGetValue(actorNumber, out var sources) && sources.Count > 0;
+            return mutingSources.IsSet(actorNumber);
         }
 
         /// <summary>
