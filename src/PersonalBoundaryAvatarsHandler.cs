@@ -44,8 +44,12 @@ namespace Meldator.SocialProtection
 
         private void OnAvatarReady(PlayerData avatar)
         {
-            // Each ready avatar gets a fresh wrapper. A repeat ready event for the same avatar
-            // overwrites the lookup entry.
+            // Each ready avatar gets a fresh wrapper. A repeat ready event for an avatar that is
+            // still tracked is ignored.
+            if (avatarLookup.ContainsKey(avatar))
+            {
+                return;
+            }
             var personalBoundaryAwareAvatar = new PersonalBoundaryAwareAvatar(avatar, this);
             avatarLookup[avatar] = personalBoundaryAwareAvatar;
             personalBoundaryManager.AddItemEffectedByPersonalBoundaries(personalBoundaryAwareAvatar);
@@ -58,6 +62,7 @@ namespace Meldator.SocialProtection
             if (avatarLookup.TryGetValue(avatar, out var personalBoundaryAwarAvatar))
             {
                 personalBoundaryManager.RemoveItemEffectedByPersonalBoundaries(personalBoundaryAwarAvatar);
+                avatarLookup.Remove(avatar);
             }
         }
 

@@ -45,8 +45,12 @@ namespace Meldator.SocialProtection
         {
             grabbable.OnRemoteGrabBegin += (PlayerData player, RGXR_Device device) =>
             {
-                // Each remote grab begins with a new wrapper, replacing any earlier one for the
-                // same grabbable.
+                // Each remote grab begins with a new wrapper. A repeat grab begin while the
+                // grabbable is still tracked is ignored.
+                if (grabbableLookup.ContainsKey(grabbable))
+                {
+                    return;
+                }
                 var personalBoundaryAwareGrabbable = new PersonalBoundaryAwareGrabbable(grabbable, this);
                 grabbableLookup[grabbable] = personalBoundaryAwareGrabbable;
                 personalBoundaryManager.AddItemEffectedByPersonalBoundaries(personalBoundaryAwareGrabbable);
@@ -57,6 +61,7 @@ namespace Meldator.SocialProtection
                     if (grabbableLookup.TryGetValue(grabbable, out var personalBoundaryAwareGrabbable))
                     {
                         personalBoundaryManager.RemoveItemEffectedByPersonalBoundaries(personalBoundaryAwareGrabbable);
+                        grabbableLookup.Remove(grabbable);
                         // Shows the object explicitly after untracking, because the manager no
                         // longer tracks it and may never send an exit.
                         ExitPersonalBoundary(grabbable);

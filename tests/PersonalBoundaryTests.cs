@@ -45,12 +45,21 @@ namespace Meldator.SocialProtection.Tests
             cup.RemoteGrabEnd();
             startup.Update();
             Assert.False(startup.grabbableHandler.IsHiddenLocally(cup));
-            cup.RemoteGrabBegin(new PlayerData(), RGXR_Device.RightTouch);
+            var bob = new PlayerData();
+            cup.RemoteGrabBegin(bob, RGXR_Device.RightTouch);
             startup.Update();
             Assert.True(startup.grabbableHandler.IsHiddenLocally(cup));
             cup.RemoteGrabEnd();
             startup.Update();
             Assert.False(startup.grabbableHandler.IsHiddenLocally(cup));
+            cup.RemoteGrabBegin(bob, RGXR_Device.RightTouch);
+            cup.RemoteGrabBegin(bob, RGXR_Device.RightTouch);
+            cup.RemoteGrabEnd();
+            startup.Update();
+            Assert.False(startup.grabbableHandler.IsHiddenLocally(cup));
+            cup.RemoteGrabBegin(bob, RGXR_Device.RightTouch);
+            startup.Update();
+            Assert.True(startup.grabbableHandler.IsHiddenLocally(cup));
         }
 
         [Fact]
@@ -74,8 +83,12 @@ namespace Meldator.SocialProtection.Tests
         {
             startup.Start();
             var avatar = Ready(0.5f);
+            startup.avatarHandler.AvatarReady(avatar);
             startup.avatarHandler.RemoveAvatar(avatar);
             Assert.True(HiddenAfterFrameAt(avatar, 5f));
+            startup.avatarHandler.AvatarReady(avatar);
+            Assert.True(HiddenAfterFrameAt(avatar, 0.5f));
+            Assert.False(HiddenAfterFrameAt(avatar, 5f));
         }
 
         [Fact]
