@@ -17,9 +17,8 @@ namespace Meldator.SocialProtection
             Setting<bool> personalBoundaryEnabledSetting,
             IHandMenuTracking tracking) : base(viewData, tracking)
         {
-            var dictionary = viewData.rangeValues;
             // Range values not present in the view data's table have no label.
-            personalBoundaryRange = new SettingValues<float>(personalBoundaryRangeSetting, dictionary);
+            personalBoundaryRange = new SettingValues<float>(personalBoundaryRangeSetting, viewData.rangeValues);
             personalBoundaryEnabled = new SettingValues<bool>(personalBoundaryEnabledSetting, viewData.enabledValues);
 
             viewData.personalBoundaryRangeSetting.SetupWithValues(personalBoundaryRange, OnSettingChanged);
