@@ -59,9 +59,9 @@ namespace Meldator.SocialProtection
         {
             // Avatars that never raised a ready event are not in the lookup, so nothing is removed
             // for them.
-            if (avatarLookup.TryGetValue(avatar, out var personalBoundaryAwarAvatar))
+            if (avatarLookup.TryGetValue(avatar, out var personalBoundaryAwareAvatar))
             {
-                personalBoundaryManager.RemoveItemEffectedByPersonalBoundaries(personalBoundaryAwarAvatar);
+                personalBoundaryManager.RemoveItemEffectedByPersonalBoundaries(personalBoundaryAwareAvatar);
                 avatarLookup.Remove(avatar);
             }
         }
